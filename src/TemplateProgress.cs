@@ -1,0 +1,5 @@
+using System;
+
+namespace Library{
+    public delegate Boolean TemplateProgress(int Percent);
+}
