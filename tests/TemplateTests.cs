@@ -98,11 +98,13 @@ namespace Library
         public void SizeToFit()
         {
             string text;
+            string res;
 
             text = "A long line of text that is far too wide for one inch";
+            res = TemplateText.SizeToFit(text, "DejaVu Sans", 10f, 1440);
             Assert.Equal("Short", TemplateText.SizeToFit("Short", "DejaVu Sans", 10f, 1440 * 4));
-            Assert.EndsWith("...", TemplateText.SizeToFit(text, "DejaVu Sans", 10f, 1440));
-            Assert.True(TemplateText.SizeToFit(text, "DejaVu Sans", 10f, 1440).Length < text.Length);
+            Assert.EndsWith("...", res);
+            Assert.True(res.Length < text.Length);
         }
     }
 }
