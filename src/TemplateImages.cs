@@ -61,9 +61,9 @@ namespace Library
                     if (rname.Length > 0) // packaged resource files (in a TLB)
                     {
                         temp_path = Path.GetTempFileName();
+                        temp_list.Add(temp_path);
                         img_rload = new ResLoad();
                         img_rload.Extract(rpath + rname + "|" + tokens, temp_path);
-                        temp_list.Add(temp_path);
                     }
                     else // separate resource files (in a TLP)
                     {

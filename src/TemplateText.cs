@@ -55,6 +55,7 @@ namespace Library
                     res = (text + "...");
                 }
 
+                f.Dispose();
                 g.Dispose();
                 b.Dispose();
             }
