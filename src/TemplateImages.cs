@@ -121,8 +121,8 @@ namespace Library
             int newWidth;
             int newHeight;
 
-            bFrame = ((float)(b.Width) / (float)(b.Height));
-            rFrame = ((float)(r.Width) / (float)(r.Height));
+            bFrame = ((float)b.Width / b.Height);
+            rFrame = ((float)r.Width / r.Height);
 
             newWidth = 0;
             newHeight = 0;
@@ -138,8 +138,8 @@ namespace Library
                 newHeight = r.Height;
             }
 
-            int x = r.X + (int)((r.Width - newWidth) / 2);
-            int y = r.Y + (int)((r.Height - newHeight) / 2);
+            int x = r.X + (r.Width - newWidth) / 2;
+            int y = r.Y + (r.Height - newHeight) / 2;
 
             return @"\{Image," + x + "," + y + "," + newWidth + "," + newHeight + "," + TemplateImages.SubPath(the_path) + "," + can_cache + @"\}";
         }

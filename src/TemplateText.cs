@@ -8,19 +8,19 @@ namespace Library
     {
         public static string SizeToFit(string text, string f_name, float f_size, int width)
         {
-            return TemplateText.SizeToFit(text, f_name, FontStyle.Regular, f_size, (((float)width) / 1440f));
+            return TemplateText.SizeToFit(text, f_name, FontStyle.Regular, f_size, (width / 1440f));
         }
         public static string SizeToFit(string text, string f_name, float f_size, int width, float usable)
         {
-            return TemplateText.SizeToFit(text, f_name, FontStyle.Regular, f_size, (((float)width) / 1440f), usable);
+            return TemplateText.SizeToFit(text, f_name, FontStyle.Regular, f_size, (width / 1440f), usable);
         }
         public static string SizeToFit(string text, string f_name, FontStyle f_style, float f_size, int width)
         {
-            return TemplateText.SizeToFit(text, f_name, f_style, f_size, (((float)width) / 1440f));
+            return TemplateText.SizeToFit(text, f_name, f_style, f_size, (width / 1440f));
         }
         public static string SizeToFit(string text, string f_name, FontStyle f_style, float f_size, int width, float usable)
         {
-            return TemplateText.SizeToFit(text, f_name, f_style, f_size, (((float)width) / 1440f), usable);
+            return TemplateText.SizeToFit(text, f_name, f_style, f_size, (width / 1440f), usable);
         }
         public static string SizeToFit(string text, string f_name, float f_size, float width)
         {
