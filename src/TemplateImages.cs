@@ -30,7 +30,7 @@ namespace Library
         public static void Load(Template my_data, TemplateInfo my_info, ArrayList temp_list, string rpath, string rname)
         {
             string[] val_list;
-            string tokens;
+            string img_name;
             int l;
             string key;
             string key_frame;
@@ -53,7 +53,7 @@ namespace Library
                 if (my_data.HasToken(sub_key)) { continue; }
 
                 img_path = string.Empty;
-                tokens = my_info.Comments.GetString(key);
+                img_name = my_info.Comments.GetString(key);
                 temp_path = string.Empty;
 
                 try
@@ -63,11 +63,11 @@ namespace Library
                         temp_path = Path.GetTempFileName();
                         temp_list.Add(temp_path);
                         img_rload = new ResLoad();
-                        img_rload.Extract(rpath + rname + "|" + tokens, temp_path);
+                        img_rload.Extract(rpath + rname + "|" + img_name, temp_path);
                     }
                     else // separate resource files (in a TLP)
                     {
-                        temp_path = rpath + tokens;
+                        temp_path = rpath + img_name;
                         if (File.Exists(temp_path) == false) { throw new Exception("File \"" + temp_path + "\" not found."); }
                     }
                 }
